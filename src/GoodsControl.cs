@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GoodsControl : MonoBehaviour {
+    public bool inUnloadArea;
+    public bool drop;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HelpCtrl : MonoBehaviour {
+
+	void OnEnable() {
+		UITween.ShowTween ("Help");
+	}
+	public void OnBack(){
+		ChangeScene.StartChange ("Cover",2);
+	}
+}

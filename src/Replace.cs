@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Replace : MonoBehaviour {
+    public GameObject replaceObj;
+    void Awake()
+    {
+        Debug.Log("xdcfds");
+        GameObject go = (GameObject)Instantiate(replaceObj, transform.position, transform.rotation);
+        go.transform.parent = transform.parent;
+        Destroy(gameObject);
+    }
+
+}
