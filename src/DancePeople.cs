@@ -58,7 +58,7 @@ public class DancePeople : MonoBehaviour {
 		return walkTime;
 	}
 	// use in game rule start walk
-	public void WalkToTarget(Transform[] points , bool isGetIn,bool startWalk){
+	public void WalkToTarget(Transform[] points , bool isGetIn,bool startWalk = true){
 		walkPoints = points;
 		inGetOnState = isGetIn;
 		if (isGetIn&&!isSwat) {

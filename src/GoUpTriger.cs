@@ -23,11 +23,11 @@ public class GoUpTriger : MonoBehaviour {
 	void DoUnRide(){
 		Hashtable data = new Hashtable();
 		data.Add ("RideCar", this);
-		car.GetComponent<VehicleController> ().isCanUse = false;
+		car.GetComponent<VehicleControl> ().isCanUse = false;
 		NotificationCenter.DefaultCenter.PostNotification (this, "UnRideCar", data);
 	}
 	void DoRide(){
-		car.GetComponent<VehicleController> ().isCanUse = true;
+		car.GetComponent<VehicleControl> ().isCanUse = true;
 		Hashtable data = new Hashtable();
 		data.Add ("RideCar", this);
 		NotificationCenter.DefaultCenter.PostNotification (this, "RideCar", data);

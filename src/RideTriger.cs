@@ -27,15 +27,15 @@ public class RideTriger : MonoBehaviour {
     {
         Hashtable temTable = new Hashtable();
         temTable.Add("RideCar", this);
-        if (car.GetComponent<VehicleController>())
+        if (car.GetComponent<VehicleControl>())
         {
-            car.GetComponent<VehicleController>().isCanUse = false;
+            car.GetComponent<VehicleControl>().isCanUse = false;
         }
         NotificationCenter.DefaultCenter.PostNotification(this, "UnRideCar", temTable);
     }
     private void DoRide()
     {
-        car.GetComponent<VehicleController>().isCanUse = true;
+        car.GetComponent<VehicleControl>().isCanUse = true;
         Hashtable temTable = new Hashtable();
         temTable.Add("RideCar", this);
         NotificationCenter.DefaultCenter.PostNotification(this, "RideCar", temTable);

@@ -17,6 +17,7 @@ public class VehicleControl : MonoBehaviour {
 	public int acceleratorDir;
 	public bool isAcceleratorDown;
 	public bool isBrakeDown;
+	public bool isCanUse;
 
 	public Vector3 initPosition;
 

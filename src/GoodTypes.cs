@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// The kind of a good (the item a worker carries).
+public class GoodTypes : MonoBehaviour
+{
+    public int typeIndex;
+}

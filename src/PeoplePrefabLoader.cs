@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The level map's loader of people prefabs.
+public class PeoplePrefabLoader : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Marks a wheel collider of VehicleControl.
+public class WheelColliderInfo : MonoBehaviour
+{
+}
