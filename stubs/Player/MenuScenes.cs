@@ -64,7 +64,7 @@ public static class MenuScenes
     {
         GameObject window = Obj("ExitGame");
         window.AddComponent<ExitGame>();
-        Label("Text", window.transform, "Do you want to quit the game?");
+        Label("Question", window.transform, "Do you want to quit the game?");
         return window;
     }
 
@@ -89,9 +89,9 @@ public static class MenuScenes
             pack.gameObject.AddComponent<Image>();
             pack.icon = Add<Image>("Icon", pack.transform);
             pack.hotImage = Add<Image>("Hot", pack.transform);
-            pack.priceText = Label("Price", pack.transform);
-            pack.coinText = Label("Amount", pack.transform);
-            pack.tempCoinText = Label("Was", pack.transform);
+            pack.priceText = Label("Cash" + i + "Price", pack.transform);
+            pack.coinText = Label("Cash" + i + "Coins", pack.transform);
+            pack.tempCoinText = Label("Cash" + i + "Was", pack.transform);
             shop.itemsPurchaseKey.Add("coins" + i);
             shop.cashButtonsIcons.Add(Art("Shop/cash" + i));
         }
@@ -130,9 +130,9 @@ public static class MenuScenes
         garage.carPurchasePrice = Label("CarPurchasePrice", carLock);
         garage.upDateNeedMoney = Label("UpgradePrice", upgrade);
         garage.fullDateNeedMoney = Label("FullUpgradePrice", upgrade);
-        garage.paints = Items("Paints", Tween("PaintBanner"), ItemBuyButton.ItemType.paint);
-        garage.wheels = Items("Wheels", Tween("WheelBanner"), ItemBuyButton.ItemType.wheel);
-        garage.borads = Items("Boards", Tween("BoardBanner"), ItemBuyButton.ItemType.board);
+        garage.paints = Items("Paints", Tween("PaintBanner"), ItemBuyButton.ItemType.paint, "Paint");
+        garage.wheels = Items("Wheels", Tween("WheelBanner"), ItemBuyButton.ItemType.wheel, "Wheel");
+        garage.borads = Items("Boards", Tween("BoardBanner"), ItemBuyButton.ItemType.board, "Board");
         Add<Image>("PaintOutline", t);
         Add<Image>("WheelOutline", t);
         Add<Image>("BoardOutline", t);
@@ -153,17 +153,17 @@ public static class MenuScenes
         return slot;
     }
 
-    // An item list whose template button (named as its type) is cloned into the list itself.
-    static ItemListCtrl Items(string name, Transform parent, ItemBuyButton.ItemType type)
+    // An item list whose template button is cloned into the list itself.
+    static ItemListCtrl Items(string name, Transform parent, ItemBuyButton.ItemType type, string itemName)
     {
         ItemListCtrl list = Add<ItemListCtrl>(name, parent);
         list.plane = list.gameObject.AddComponent<RectTransform>();
-        ItemBuyButton item = Add<ItemBuyButton>(type.ToString(), list.transform);
+        ItemBuyButton item = Add<ItemBuyButton>(itemName, list.transform);
         item.type = type;
         item.button = item.gameObject.AddComponent<Image>();
         item.paintColor = Add<Image>("Color", item.transform);
         item.carlock = Add<Image>("Lock", item.transform);
-        item.needmoney = Label("Price", item.transform);
+        item.needmoney = Label("Price", item.carlock.transform);
         list.copyobj = item.gameObject;
         return list;
     }

@@ -8,6 +8,7 @@ public static class Scenes
     {
         MenuScenes.Register();
         LevelScene.Register();
+        EditorAssets.Register();
     }
 
     public static GameObject Obj(string name, Transform parent = null)
