@@ -85,6 +85,12 @@ namespace DG.Tweening
             this.start = start;
         }
 
+        // A tween whose target is missing or destroyed is killed.
+        internal override bool TargetGone()
+        {
+            return target == null;
+        }
+
         internal override void Apply(float t)
         {
             if (set == null)

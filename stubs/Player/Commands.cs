@@ -219,7 +219,13 @@ public static class Commands
         {
             throw new Exception("no component " + typeName);
         }
-        return (Find(spec, false) ?? new GameObject(spec)).AddComponent(type);
+        Component c = (Find(spec, false) ?? new GameObject(spec)).AddComponent(type);
+        MethodInfo reset = type.GetMethod("Reset", All & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+        if (reset != null)
+        {
+            reset.Invoke(c, null);
+        }
+        return c;
     }
 
     public static void Set(string spec, string field, string value)
@@ -322,6 +328,8 @@ public static class Commands
     }
 
     // Numbers, bools, strings, enums, "x,y,z", or an object's name for a GameObject/Transform/Component.
+    static Dictionary<string, Material> materials = new Dictionary<string, Material>();
+
     public static object Convert(string s, Type t)
     {
         if (t == typeof(string))
@@ -336,6 +344,33 @@ public static class Commands
         {
             float[] v = s.Split(',').Select(Num).ToArray();
             return new Vector3(v[0], v[1], v[2]);
+        }
+        if (t == typeof(Vector2))
+        {
+            float[] v = s.Split(',').Select(Num).ToArray();
+            return new Vector2(v[0], v[1]);
+        }
+        if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
+        {
+            Type item = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
+            Array items = Array.CreateInstance(item, s.Split(' ').Length);
+            for (int i = 0; i < items.Length; i++)
+            {
+                items.SetValue(Convert(s.Split(' ')[i], item), i);
+            }
+            return t.IsArray ? items : Activator.CreateInstance(t, items);
+        }
+        if (t == typeof(Material))
+        {
+            if (!materials.ContainsKey(s))
+            {
+                materials[s] = new Material { name = s };
+            }
+            return materials[s];
+        }
+        if (t == typeof(Sprite) || typeof(Texture).IsAssignableFrom(t))
+        {
+            return Resources.Load(s, t);
         }
         if (t.IsEnum)
         {
@@ -369,7 +404,7 @@ public static class Commands
 
     static string Print(object v)
     {
-        if (v is IEnumerable && !(v is string))
+        if (v is IEnumerable && !(v is string) && !(v is UnityEngine.Object))
         {
             return string.Join(", ", ((IEnumerable)v).Cast<object>().Select(Print));
         }

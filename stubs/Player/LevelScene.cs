@@ -62,7 +62,7 @@ public static class LevelScene
         BoxCollider box = g.AddComponent<BoxCollider>();
         box.size = size;
         box.isTrigger = trigger;
-        return typeof(T) == typeof(BoxCollider) ? (T)(Component)box : g.AddComponent<T>();
+        return g.GetComponent<T>() ?? g.AddComponent<T>();
     }
 
     static GameObject Panel(string name, Transform parent, string title)
@@ -77,7 +77,7 @@ public static class LevelScene
     {
         CarParkGameRule rule = Add<CarParkGameRule>("GameRule");
         rule.cameraList = new[] { "Camera1", "Camera3", "Camera4" };
-        rule.followCamera = Add<SmoothFollow>("Main Camera");
+        rule.followCamera = Add<SmoothFollow>("Camera");
         rule.followCamera.gameObject.AddComponent<Camera>();
         rule.followCamera.tag = "MainCamera";
         string[] views = { "Camera1", "Camera3", "Camera4", "Camera2", "Camera5", "Dead" };
@@ -189,6 +189,7 @@ public static class LevelScene
         {
             DancePeople worker = At("Worker" + i, root.transform, i - 1, 0, -6.5f).AddComponent<DancePeople>();
             worker.gameObject.AddComponent<Animator>();
+            worker.walkPoints = new Transform[0];
             worker.itemRoot = Obj("Item", worker.transform);
             worker.itemPosiition = new Transform[3];
             for (int j = 0; j < 3; j++)

@@ -189,6 +189,19 @@ namespace UnityEngine
             return Stub(f.DeclaringType) || f.IsPublic || f.IsDefined(typeof(SerializeField), false);
         }
 
+        // As Unity's serializer does for a new component: null serialized strings, arrays, lists and [Serializable] objects made empty.
+        internal static void InitSerialized(object target, int depth = 0)
+        {
+            for (var t = target.GetType(); depth < 7 && t != null && t != typeof(object) && !Stub(t); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!Serialized(f) || f.GetValue(target) != null || typeof(Object).IsAssignableFrom(f.FieldType) || !CanClone(f.FieldType)) continue;
+                    object value = f.FieldType == typeof(string) ? "" : f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType, true);
+                    f.SetValue(target, value);
+                    if (!(value is string) && !(value is IList)) InitSerialized(value, depth + 1);
+                }
+        }
+
         static void CopyFields(object source, object target, Dictionary<object, object> map)
         {
             if (source is Behaviour sb) ((Behaviour)target).enabledFlag = sb.enabledFlag;

@@ -128,6 +128,7 @@ namespace UnityEngine
             }
             if (typeof(UI.Graphic).IsAssignableFrom(type)) transform.ToRect();
             var c = (Component)Activator.CreateInstance(type);
+            Engine.InitSerialized(c);
             Attach(c);
             if (c is Behaviour b) Engine.Register(b);
             Engine.RefreshActive(this, c);
