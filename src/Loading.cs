@@ -11,6 +11,7 @@ public class Loading : MonoBehaviour
 
     public static void LoadScene(string target, string loadingScene)
     {
+        TimeManager.scale = 1;
         targetScene = target;
         SceneManager.LoadScene(loadingScene);
     }

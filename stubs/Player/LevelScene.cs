@@ -155,7 +155,10 @@ public static class LevelScene
             level.loadAreaListInfo.Add(Place(-20, 30 + 40 * i, 0));
             level.unloadAreaListInfo.Add(Place(20, 50 + 40 * i, 90 * ((n + i) % 4)));
         }
-        level.finalPointInfo = n % 2 == 0 ? Place(0, -30, 180) : new TransformInfo();
+        if (n % 2 == 0)
+        {
+            level.finalPointInfo = Place(0, -30, 180);
+        }
         EndTriger end = Box<EndTriger>("FinalPoint", null, Vector3.zero, new Vector3(5, 3, 12), true);
         FinalParkingPoint point = end.gameObject.AddComponent<FinalParkingPoint>();
         point.isActive = true;
@@ -189,7 +192,6 @@ public static class LevelScene
         {
             DancePeople worker = At("Worker" + i, root.transform, i - 1, 0, -6.5f).AddComponent<DancePeople>();
             worker.gameObject.AddComponent<Animator>();
-            worker.walkPoints = new Transform[0];
             worker.itemRoot = Obj("Item", worker.transform);
             worker.itemPosiition = new Transform[3];
             for (int j = 0; j < 3; j++)
@@ -274,7 +276,6 @@ public static class LevelScene
         bus.wheel = new Material();
         bus.borads = new GameObject[3];
         bus.boradHolders = new GameObject[3];
-        bus.boradItems = new GameObject[0];
         for (int i = 0; i < 3; i++)
         {
             bus.borads[i] = Obj("Board" + (i + 1), t);
