@@ -156,6 +156,9 @@ public class LevelTests : TestHost
         Contains("TotalBonus: 220", page);
         Equal(5220, Money);
         Equal(0, Time.timeScale);
+        Call("GameRule", "OnNextLevel");
+        Wait(2);
+        Equal(1, Time.timeScale);
         Restart();
         Load("LevelSelect");
         Equal(3, Main.Sington().GetNowLevelData(1).nowStars);
