@@ -153,7 +153,7 @@ public static class Commands
         return g.GetComponents<Component>().Cast<object>().Concat(new object[] { g });
     }
 
-    // As a Button or Toggle would: the first component having METHOD (0 or 1 parameter), then one frame.
+    // As a Button or Toggle would: the first component having METHOD (0 or 1 parameter, more if optional), then one frame.
     public static object Call(string spec, string method, string arg)
     {
         foreach (object c in Targets(Obj(spec, true)))
@@ -161,7 +161,7 @@ public static class Commands
             MethodInfo m = null;
             for (Type t = c.GetType(); t != null && m == null; t = t.BaseType)
             {
-                m = t.GetMethods(All).Where(x => x.Name == method && x.GetParameters().Length <= 1 && !x.IsGenericMethodDefinition)
+                m = t.GetMethods(All).Where(x => x.Name == method && x.GetParameters().Skip(1).All(q => q.IsOptional) && !x.IsGenericMethodDefinition)
                     .OrderBy(x => x.GetParameters().Length == (arg == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
             }
             if (m == null)
@@ -169,7 +169,7 @@ public static class Commands
                 continue;
             }
             ParameterInfo[] p = m.GetParameters();
-            object result = m.Invoke(c, p.Length == 0 ? null : new object[] { arg == null ? Default(p[0].ParameterType) : Convert(arg, p[0].ParameterType) });
+            object result = m.Invoke(c, p.Select((q, i) => i > 0 ? q.DefaultValue : arg == null ? Default(q.ParameterType) : Convert(arg, q.ParameterType)).ToArray());
             EngineHost.Step();
             return result;
         }
