@@ -26,7 +26,7 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) { return !IsNull(o); }
 
-        public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
+        public override bool Equals(object other) { return ReferenceEquals(this, other) || other == null && IsNull(this); }
 
         public override int GetHashCode() { return GetInstanceID(); }
 
