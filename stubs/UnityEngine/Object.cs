@@ -110,8 +110,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string value) { return tag == value; }
-
         public void SetActive(bool value)
         {
             if (activeSelfFlag == value) return;
@@ -182,9 +180,6 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag) { return Engine.Live().FirstOrDefault(go => go.tag == tag); }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Live().Where(go => go.tag == tag).ToArray(); }
     }
 
     public class Component : Object
@@ -198,8 +193,6 @@ namespace UnityEngine
         public override string name { get { return owner.name; } set { owner.name = value; } }
 
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
-
-        public bool CompareTag(string value) { return owner.tag == value; }
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
 
@@ -234,8 +227,6 @@ namespace UnityEngine
                 if (gameObject != null) Engine.RefreshActive(gameObject, this);
             }
         }
-
-        public bool isActiveAndEnabled { get { return enabledFlag && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -248,13 +239,5 @@ namespace UnityEngine
         {
             invokes.Add(new Engine.Invocation { method = methodName, due = Time.time + time, repeat = repeatRate });
         }
-
-        public void CancelInvoke() { invokes.Clear(); }
-
-        public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-
-        public bool IsInvoking(string methodName) { return invokes.Any(i => i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -80,16 +80,12 @@ namespace UnityEngine
 
     public class WheelCollider : Collider
     {
-        public float motorTorque, brakeTorque, steerAngle, rpm, radius = 0.5f;
-
-        internal override Vector3 LocalSize { get { return Vector3.one * radius * 2f; } }
+        public float motorTorque, brakeTorque, steerAngle, rpm;
     }
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity, centerOfMass;
-        public float mass = 1f;
-        public bool isKinematic, useGravity = true;
+        public Vector3 velocity, centerOfMass;
     }
 
     public struct RaycastHit
@@ -121,7 +117,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             foreach (var body in Engine.Live().SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
-                if (!body.isKinematic && body.velocity != Vector3.zero) body.transform.position += body.velocity * dt;
+                if (body.velocity != Vector3.zero) body.transform.position += body.velocity * dt;
 
             var colliders = Active();
             var now = new HashSet<(Collider, Collider)>();

@@ -7,8 +7,6 @@ namespace UnityEngine
 
     public class Texture : Object { }
 
-    public class Texture2D : Texture { }
-
     public class Sprite : Object { }
 
     public class AudioClip : Object { }
@@ -38,7 +36,6 @@ namespace UnityEngine
 
         public void SetTexture(string propertyName, Texture texture) { mainTexture = texture; }
 
-        public Texture GetTexture(string propertyName) { return mainTexture; }
     }
 
     public class Renderer : Component
@@ -98,7 +95,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public bool loop;
         public float volume = 1f, pitch = 1f;
         public bool isPlaying { get; private set; }
@@ -141,7 +137,5 @@ namespace UnityEngine
         public static Color color { get; set; }
 
         public static void DrawSphere(Vector3 center, float radius) { }
-
-        public static void DrawLine(Vector3 from, Vector3 to) { }
     }
 }

@@ -36,20 +36,15 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static int frameCount { get; private set; }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
 
         internal static void Advance(float real)
         {
             unscaledDeltaTime = real;
-            unscaledTime += real;
             frameDelta = Mathf.Min(real, 0.3333f) * timeScale;
             time += frameDelta;
             fixedAccumulator += frameDelta;
-            frameCount++;
         }
 
         internal static bool TakeFixedStep()
@@ -64,8 +59,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            time = unscaledTime = unscaledDeltaTime = frameDelta = fixedAccumulator = 0;
-            frameCount = 0;
+            time = unscaledDeltaTime = frameDelta = fixedAccumulator = 0;
             timeScale = 1f;
             inFixedStep = false;
         }
@@ -75,7 +69,7 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         static int click;
-        static bool mouseDown, mouseHeld, mouseUp;
+        static bool mouseDown, mouseUp;
 
         public static Vector3 mousePosition { get; set; }
 
@@ -89,23 +83,18 @@ namespace UnityEngine
             pressed.Clear();
             mouseDown = click == 2;
             mouseUp = click == 1;
-            mouseHeld = mouseDown;
             if (click > 0) click--;
         }
 
         internal static void EndFrame()
         {
             down.Clear();
-            mouseDown = mouseHeld = mouseUp = false;
+            mouseDown = mouseUp = false;
         }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
-        public static bool GetKey(KeyCode key) { return down.Contains(key); }
-
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-
-        public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
     }
@@ -167,17 +156,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
     }
 
     public static class Application
@@ -213,7 +191,7 @@ namespace UnityEngine
                 if (File.Exists(file)) return new TextAsset(File.ReadAllText(file)) { name = System.IO.Path.GetFileName(path) };
             }
             if (type == typeof(Sprite)) return new Sprite { name = path };
-            if (type == typeof(Texture) || type == typeof(Texture2D) || type == typeof(Object)) return new Texture2D { name = path };
+            if (type == typeof(Texture) || type == typeof(Object)) return new Texture { name = path };
             if (type == typeof(AudioClip)) return new AudioClip { name = path };
             return null;
         }
@@ -233,15 +211,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get { return Engine.loadedLevelName; } }
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
-
-        public static Scene GetActiveScene() { return new Scene(); }
     }
 }

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         public Vector3 localPosition;
@@ -44,10 +42,6 @@ namespace UnityEngine
                 Engine.roots.Insert(Mathf.Clamp(index, 0, Engine.roots.Count), gameObject);
             }
         }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -114,24 +108,9 @@ namespace UnityEngine
             return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
         }
 
-        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
+        public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }
 
-        public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-        {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
-        }
-
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self) { Translate(new Vector3(x, y, z), relativeTo); }
-
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
-            else rotation = Quaternion.Euler(eulers) * rotation;
-        }
-
-        public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) { Rotate(new Vector3(x, y, z), relativeTo); }
+        public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
         public void LookAt(Transform target) { LookAt(target.position); }
 
@@ -154,12 +133,6 @@ namespace UnityEngine
         }
 
         public Transform FindChild(string n) { return Find(n); }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (var t = this; t != null; t = t.parentTransform) if (t == p) return true;
-            return false;
-        }
 
         internal void ToRect()
         {

@@ -368,14 +368,14 @@ public class LevelTests : TestHost
     {
         Play(7);
         Move("Player", "0LoadArea");
-        Truck.Rotate(0, 180, 0);
+        Truck.Rotate(new Vector3(0, 180, 0));
         Wait(8);
         True(Rule.loadAreaList[0].missionComplete);
         Move("Player", "0UnLoadArea");
-        Truck.Rotate(0, 180, 0);
+        Truck.Rotate(new Vector3(0, 180, 0));
         Wait(3);
         False(Rule.unloadAreaList[0].missionComplete);
-        Truck.Rotate(0, 180, 0);
+        Truck.Rotate(new Vector3(0, 180, 0));
         Wait(2.1f);
         True(Rule.unloadAreaList[0].missionComplete);
     }
