@@ -484,7 +484,10 @@ public class CarParkGameRule : MonoBehaviour {
             Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars = nowStars;
         }
 
-        Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok = true;
+        if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1) != null)
+        {
+            Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok = true;
+        }
 
         uiCtrl.SetWinInfo(bonus1, completeGoods * goodRewardRation, "x" + tempcount + "  x" +Main.Sington().GetNowLevelData(level).money, "x" + completeGoods+"  x"+ goodRewardRation);
         Main.Sington().GetUserData().money += bonus1+ completeGoods * goodRewardRation;

@@ -402,6 +402,15 @@ public class LevelTests : TestHost
     }
 
     [Fact]
+    public void WinningTheLastLevelPaysTheBonusAndShowsTheWays()
+    {
+        Play(40);
+        WinNow(100);
+        Equal(5900, Money);
+        Contains("winOver", Shown());
+    }
+
+    [Fact]
     public void GoodsAreCountedAsTheyLeaveAndComeBackIntoTheTruck()
     {
         Play(7);
