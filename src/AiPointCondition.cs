@@ -12,7 +12,7 @@ public class AiPointCondition {
 	public float speedDownDistacne = 1;
 	public float stopMaxDistance = 1;
 
-	public string ToString ()
+	public override string ToString ()
 	{
 		string result = string.Empty;
 		result = result + " -> " + brakeEnable;

@@ -379,6 +379,7 @@ public class CarParkGameRule : MonoBehaviour {
         }
 
         isWinShow = true;
+        iswin = true;
 
         TimeManager.scale = 0.5f;
 

@@ -16,6 +16,7 @@ public class FadeEffect : MonoBehaviour
     public static void DoFade(float duration, GameObject target, string message, float delay)
     {
         GameObject overlay = new GameObject("FadeEffect");
+        overlay.AddComponent<Canvas>();
         FadeEffect fade = overlay.AddComponent<FadeEffect>();
         fade.image = overlay.AddComponent<Image>();
         fade.image.color = new Color(0, 0, 0, 0);

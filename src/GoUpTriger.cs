@@ -11,7 +11,7 @@ public class GoUpTriger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKeyDown (KeyCode.V)) {
+		if (havePeople && Input.GetKeyDown (KeyCode.V)) {
 			FadeEffect.DoFade (1f, this.gameObject, "DoRide", 0.5f);
 			MasterAudio.PlaySound("Ride",1f,null,0,null);
 		}

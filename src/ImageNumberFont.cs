@@ -71,7 +71,7 @@ public class ImageNumberFont : MonoBehaviour
                 {
                     if (_text[i] == '0' && i != _text.Length - 1)
                     {
-                        elements[i].SetActive(false);
+                        elements[fillinfoFromRight ? i + elementImages.Length - elementImageTargetSprites.Count : i].SetActive(false);
                     }
                     else
                     {

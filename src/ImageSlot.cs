@@ -101,9 +101,9 @@ public class ImageSlot : MonoBehaviour {
         {
             targetImage.fillAmount = targetSlot / maxSlot;
         }
-        if (currentPoleImage != null)
+        if (targetPoleImage != null)
         {
-            currentPoleImage.rectTransform.localPosition = Vector3.Lerp(
+            targetPoleImage.rectTransform.localPosition = Vector3.Lerp(
                 targetPoleStartLocalPosition,
                 targetPoleEndLocalPosition,
                 targetSlot / maxSlot
@@ -111,6 +111,7 @@ public class ImageSlot : MonoBehaviour {
         }
 
         FreshInfo(0);
+        FreshPercentInfo();
     }
 
     public void FreshInfo(float currentValue)

@@ -224,11 +224,14 @@ public class LevelCreator : MonoBehaviour
         ExtensityMethod.ClearNullItem(ref loadAreaList);
         ExtensityMethod.ClearNullItem(ref unloadArealist);
 
-        indexTemp = UnityEngine.Random.Range(0, startAndFinalPoints.Count * 100) % startAndFinalPoints.Count;
+        if (startAndFinalPoints.Count > 0)
+        {
+            indexTemp = UnityEngine.Random.Range(0, startAndFinalPoints.Count * 100) % startAndFinalPoints.Count;
 
-        startPointInfo.SaveInfo(startAndFinalPoints[indexTemp]);
-        startAndFinalPoints[indexTemp].gameObject.DestroyObject();
-        startAndFinalPoints.RemoveAt(indexTemp);
+            startPointInfo.SaveInfo(startAndFinalPoints[indexTemp]);
+            startAndFinalPoints[indexTemp].gameObject.DestroyObject();
+            startAndFinalPoints.RemoveAt(indexTemp);
+        }
 
         
         if (startpoint == null)
@@ -243,11 +246,14 @@ public class LevelCreator : MonoBehaviour
         
         }
 
-       int t_index = UnityEngine.Random.Range(0, startAndFinalPoints.Count * 100) % startAndFinalPoints.Count;
+        if (startAndFinalPoints.Count > 0)
+        {
+            int t_index = UnityEngine.Random.Range(0, startAndFinalPoints.Count * 100) % startAndFinalPoints.Count;
 
-        finalPointInfo.SaveInfo(startAndFinalPoints[t_index]);
-        startAndFinalPoints[t_index].gameObject.DestroyObject();
-        startAndFinalPoints.RemoveAt(t_index);
+            finalPointInfo.SaveInfo(startAndFinalPoints[t_index]);
+            startAndFinalPoints[t_index].gameObject.DestroyObject();
+            startAndFinalPoints.RemoveAt(t_index);
+        }
 
         if (finalPoint == null)
         {
@@ -288,9 +294,12 @@ public class LevelCreator : MonoBehaviour
 
             loadAreaList[i].transform.SetSiblingIndex(i * 2 + 1);
 
-            unloadArealist[i].name = i + "UnLoadArea";
+            if (i < unloadArealist.Count)
+            {
+                unloadArealist[i].name = i + "UnLoadArea";
 
-            unloadArealist[i].transform.SetSiblingIndex(i * 2 + 2);
+                unloadArealist[i].transform.SetSiblingIndex(i * 2 + 2);
+            }
 
         }
 

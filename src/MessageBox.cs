@@ -7,13 +7,16 @@ public class MessageBox : MonoBehaviour
     public static void ShowTip(string text, string button)
     {
         GameObject box = new GameObject("MessageBox");
+        box.AddComponent<Canvas>();
+        box.AddComponent<GraphicRaycaster>();
         GameObject label = new GameObject("Text");
         label.transform.SetParent(box.transform, false);
         label.AddComponent<Text>().text = text;
-        GameObject ok = new GameObject("Button");
+        Text ok = new GameObject("Button").AddComponent<Text>();
         ok.transform.SetParent(box.transform, false);
-        ok.AddComponent<Text>().text = button;
-        box.AddComponent<MessageBox>();
+        ok.text = button;
+        ok.rectTransform.anchoredPosition = new Vector2(0, -60);
+        ok.gameObject.AddComponent<Button>().onClick.AddListener(box.AddComponent<MessageBox>().OnOk);
     }
 
     public void OnOk()

@@ -13,9 +13,14 @@ public class PartyBus : MonoBehaviour
     public GameObject[] boradItems;
     public Transform lan;
     public string CarName = "car1";
+    private float lanHeight;
 
     void Awake()
     {
+        if (lan != null)
+        {
+            lanHeight = lan.localScale.y;
+        }
         FreashPartyBusSurface();
         NotificationCenter.DefaultCenter.AddObserver(this, "FreashPartyBusSurface");
     }
@@ -64,7 +69,7 @@ public class PartyBus : MonoBehaviour
             }
             if (lan != null)
             {
-                lan.localScale = new Vector3(lan.localScale.x, lan.localScale.y * (boradLevel / 5f), lan.localScale.z);
+                lan.localScale = new Vector3(lan.localScale.x, lanHeight * (boradLevel / 5f), lan.localScale.z);
             }
             if (GetComponent<RCCCarControllerV2>() != null)
             {

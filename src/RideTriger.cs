@@ -12,7 +12,7 @@ public class RideTriger : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-        if (Input.GetKeyDown(KeyCode.V))
+        if (havePeople && Input.GetKeyDown(KeyCode.V))
         {
             FadeEffect.DoFade(1, gameObject, "DoRide", 0.5f);
             MasterAudio.PlaySound("Ride");

@@ -79,7 +79,7 @@ public class VehicleControl : MonoBehaviour {
 			result = wheelObjects[i].transform.localRotation.eulerAngles;
 			result.y = allWheels[i].steerAngle;
 			wheelObjects[i].transform.localRotation = Quaternion.Euler(result);
-			wheelObjects[i].transform.Rotate (Vector3.right * allWheels [i].rpm);
+			wheelObjects[i].transform.Rotate (Vector3.right * allWheels [i].rpm / 60 * 360 * Time.deltaTime);
 		}
 	}
 

@@ -178,6 +178,7 @@ public static class MenuScenes
         party.borads = Enumerable.Range(1, boards).Select(i => Obj("Board" + i, bus.transform)).ToArray();
         party.boradHolders = Enumerable.Range(1, boards).Select(i => Obj("BoardHolder" + i, bus.transform)).ToArray();
         party.boradItems = new GameObject[0];
+        party.lan = Obj("Lan", bus.transform).transform;
         return bus;
     }
 

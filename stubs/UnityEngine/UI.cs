@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI (UnityEngine.UI) and event system interfaces, plain: components that keep what the game shows.
+// Stand-in for Unity's UI (UnityEngine.UI, Canvas, UnityEvent) and event system interfaces, plain: components that keep what the game shows.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -30,7 +30,18 @@ namespace UnityEngine.UI
         public void SetNativeSize() { }
     }
 
-    public class Button : Behaviour { }
+    public class Button : Behaviour
+    {
+        public Events.UnityEvent onClick = new Events.UnityEvent();
+
+        // A click on the button, as the event system hands it on.
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            onClick.Invoke();
+        }
+    }
+
+    public class GraphicRaycaster : Behaviour { }
 
     public class Toggle : Behaviour
     {
@@ -40,6 +51,28 @@ namespace UnityEngine.UI
     public class LayoutElement : Behaviour
     {
         public float minWidth, minHeight, preferredWidth, preferredHeight;
+    }
+}
+
+namespace UnityEngine
+{
+    public class Canvas : Behaviour { }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        UnityAction calls;
+
+        public void AddListener(UnityAction call) { calls += call; }
+
+        public void Invoke()
+        {
+            if (calls != null) calls();
+        }
     }
 }
 

@@ -56,6 +56,18 @@ public class RideTests : ComponentTest
         VehicleControl truck = Car("Truck"), bike = Car("Bike");
         Add<RideTriger>("Ride").car = truck.gameObject;
         Add<GoUpTriger>("GoUp").car = bike.gameObject;
+        foreach (GameObject door in new[] { Find("Ride"), Find("GoUp") })
+        {
+            door.transform.position = new Vector3(10, 0, door.name == "Ride" ? 0 : 3);
+            door.AddComponent<BoxCollider>().isTrigger = true;
+        }
+        GameObject driver = At("Driver", 20, 0, 1.5f);
+        driver.AddComponent<BoxCollider>().size = new Vector3(1, 1, 4);
+        Press(KeyCode.V);
+        Wait(1);
+        False(truck.isCanUse || bike.isCanUse);
+        driver.transform.position = new Vector3(10, 0, 1.5f);
+        Wait(0.1f);
         Press(KeyCode.V);
         Wait(0.3f);
         False(truck.isCanUse);
@@ -219,6 +231,8 @@ public class EditorToolTests : ComponentTest
         rule.SetActive(false);
         rule.AddComponent<CarParkGameRule>().AddLevelId();
         Equal("Show Button", Find("MessageBox").GetComponentInChildren<Text>().text);
+        Call("Button", "OnPointerClick");
+        Null(Find("MessageBox"));
     }
 
     static LevelCreator Creator()
@@ -291,6 +305,8 @@ public class EditorToolTests : ComponentTest
         InRange(start, 5, 8);
         InRange(final, 5, 8);
         NotEqual(start, final);
+        Call("Level", "CreartLevel");
+        Equal(start, level.startpoint.localPosition.z);
     }
 
     [Fact]

@@ -128,6 +128,7 @@ public class MenuTests : TestHost
         Call("Garage", "BoardClick");
         Call("Board(Clone)#2", "OnClick");
         Call("InfoWindow", "OnYes");
+        Assert.Equal(0.2f, Find("Lan").transform.localScale.y, 3);
         Restart();
         Load("Garage");
         Assert.Equal(3000, Money);
@@ -140,7 +141,10 @@ public class MenuTests : TestHost
     {
         Load("Garage");
         Call("Garage", "OnClickUpdate");
-        Call("InfoWindow", "OnYes");
+        Call("No", "OnPointerClick");
+        Assert.Null(Find("InfoWindow"));
+        Call("Garage", "OnClickUpdate");
+        Call("Yes", "OnPointerClick");
         Assert.Equal(4500, Money);
         Wait(0.5f);
         Assert.Contains("Speed: 34/50", Show());
