@@ -32,7 +32,7 @@ public class ItemListCtrl : MonoBehaviour
         for (int i = 0; i < datas.Count; i++)
         {
 
-            GameObject temp = Instantiate(copyobj) as GameObject;
+            GameObject temp = Instantiate(copyobj);
 
             temp.transform.SetParent(plane);
 

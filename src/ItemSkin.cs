@@ -32,7 +32,7 @@ public class ItemSkin : MonoBehaviour {
             Destroy(gameObject);
             return;
         }
-        GameObject go = (GameObject)Instantiate(loadSkinItem.skinList[index].GetNewItem(), transform.position, transform.rotation);
+        GameObject go = Instantiate(loadSkinItem.skinList[index].GetNewItem(), transform.position, transform.rotation);
         go.transform.parent = transform.parent;
         go.transform.localScale = transform.localScale;
         Destroy(gameObject);

@@ -88,7 +88,7 @@ public class LevelCreator : MonoBehaviour
 
 		if (temp == null)
 		{
-			temp = Instantiate (targetPrefab) as GameObject;
+			temp = Instantiate (targetPrefab);
 		}
 		temp.transform.parent = targetparent;
 

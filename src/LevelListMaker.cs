@@ -12,7 +12,7 @@ public class LevelListMaker : MonoBehaviour
     {
         for (int i = 0; i < count; i++)
         {
-            GameObject icon = (GameObject)Instantiate(template);
+            GameObject icon = Instantiate(template);
             icon.name = template.name;
             icon.transform.SetParent(parent, false);
             icon.SetActive(true);

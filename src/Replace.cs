@@ -5,7 +5,7 @@ public class Replace : MonoBehaviour {
     void Awake()
     {
         Debug.Log("xdcfds");
-        GameObject go = (GameObject)Instantiate(replaceObj, transform.position, transform.rotation);
+        GameObject go = Instantiate(replaceObj, transform.position, transform.rotation);
         go.transform.parent = transform.parent;
         Destroy(gameObject);
     }
