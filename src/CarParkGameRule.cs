@@ -335,7 +335,7 @@ public class CarParkGameRule : MonoBehaviour {
     {
         currentGoodTrigger = (GoodTriger)note.sender;
         nowGoods = currentGoodTrigger.totleGoods;
-        uiCtrl.FreashGoodData((( GoodTriger)note.sender).totleGoods+"/"+ ((GoodTriger)note.sender).goods.Length);
+        uiCtrl.FreashGoodData(nowGoods+"/"+ currentGoodTrigger.goods.Length);
         if (nowGoods ==0 && !isFail)
         {
             Invoke("ShowGoodLoseOver", 1f);

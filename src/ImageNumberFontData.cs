@@ -45,25 +45,21 @@ public class ImageNumberFontData : MonoBehaviour {
         List<Sprite> result = new List<Sprite>();
         for (int i = 0; i < targetStr.Length; i++)
         {
-            int indexOf = -1;
-            indexOf = -1;
-            indexOf = (dotSpriteString.IndexOf(targetStr[i]));
+            int indexOf = dotSpriteString.IndexOf(targetStr[i]);
             if(indexOf != -1)
             {
                 result.Add(dotSpriteArray[indexOf]);
             }
             else
             {
-                indexOf = -1;
-                indexOf = (dollarSpriteString.IndexOf(targetStr[i]));
+                indexOf = dollarSpriteString.IndexOf(targetStr[i]);
                 if (indexOf != -1)
                 {
                     result.Add(dollarSpriteArray[indexOf]);
                 }
                 else
                 {
-                    indexOf = -1;
-                    indexOf = (numberSpriteString.IndexOf(targetStr[i]));
+                    indexOf = numberSpriteString.IndexOf(targetStr[i]);
                     if (indexOf != -1)
                     {
                         result.Add(numberSpriteArray[indexOf]);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 public class ParkArea : MonoBehaviour {
 
@@ -77,8 +76,6 @@ public class ParkArea : MonoBehaviour {
 
                         succeed = true;
 
-                        Hashtable fuckTable = new Hashtable();
-                        fuckTable.Add("fuck", this.gameObject);
                         if (bar)
                         {
                             Destroy(bar.gameObject);

@@ -5,8 +5,7 @@ public class Tip : MonoBehaviour {
     public bool readOver = false;
     void Start()
     {
-        TweenCallback temCall = ReadOver;
-        DOVirtual.DelayedCall(1, temCall);
+        DOVirtual.DelayedCall(1, ReadOver);
         TimeManager.scale = 0;
     }
     void ReadOver()
