@@ -11,7 +11,7 @@ using static Xunit.Assert;
 using static Scenes;
 using Object = UnityEngine.Object;
 
-// The components no scene holds (JOBS.md 24-27), set up as the editor would, then the rules they rest on.
+// The components no scene holds, set up as the editor would, then the rules they rest on.
 namespace ComponentTests;
 
 public abstract class ComponentTest : TestHost

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Xunit.Assert;
 
-// The level jobs (JOBS.md 10-20, 23 in the level, 29) as a player reaches them, then the rules they rest on.
+// The level jobs as a player reaches them, then the rules they rest on.
 public class LevelTests : TestHost
 {
     static CarParkGameRule Rule

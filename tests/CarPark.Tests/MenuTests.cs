@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The menu jobs (JOBS.md 1-9, 21, 22, 23 on the cover, 28) as a player reaches them, then the rules they rest on.
+// The menu jobs as a player reaches them, then the rules they rest on.
 public class MenuTests : TestHost
 {
     static string Scene
