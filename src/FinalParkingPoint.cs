@@ -18,8 +18,8 @@ public class FinalParkingPoint : ParkingPointBase {
         {
             if (Mathf.Abs(CarParkGameRule.instanse.userCar.transform.InverseTransformPoint(mTransform.position).x) < offset_x)
             {
-                float temAngel = Mathf.Abs(mTransform.eulerAngles.y - cube02.hitObject.transform.eulerAngles.y);
-                if (temAngel < 20 || temAngel > 340)
+                float angle = Mathf.Abs(mTransform.eulerAngles.y - cube02.hitObject.transform.eulerAngles.y);
+                if (angle < 20 || angle > 340)
                 {
                     isActive = false;
                 }

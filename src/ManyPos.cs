@@ -11,7 +11,7 @@ public class ManyPos : MonoBehaviour {
     public GameObject loadAreaObject;
     public GameObject unloadAreaObject;
     public GameObject carStartObject;
-    bool falg=false;
+    bool carPlaced=false;
 	// Use this for initialization
 	void Start () {
         Invoke("Load",0.1f);
@@ -30,11 +30,11 @@ public class ManyPos : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-        if (!falg)
+        if (!carPlaced)
         {
             if (CarParkGameRule.instanse.userCar)
             {
-                falg = true;
+                carPlaced = true;
                 CarParkGameRule.instanse.userCar.gameObject.transform.position = carPos;
                 CarParkGameRule.instanse.userCar.gameObject.transform.eulerAngles = carRotation;
             }
