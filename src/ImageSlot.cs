@@ -111,13 +111,13 @@ public class ImageSlot : MonoBehaviour {
         }
 
         FreshInfo(0);
-        FreshPercentInfo();
     }
 
     public void FreshInfo(float currentValue)
     {
         currentSlot = currentValue;
         targetPercent = Mathf.Clamp01(currentSlot / maxSlot);
+        FreshPercentInfo();
     }
 
     [ContextMenu("FreshPercentInfo")]

@@ -98,6 +98,8 @@ public class MenuTests : TestHost
         Call("Garage", "OnLeft");
         Assert.Equal(0, Get("Garage", "nowCar"));
         Assert.False((bool)Get("Left", "enabled"));
+        Wait(0.5f);
+        Assert.Contains("Speed: 30/50\nHandling: 30/50", Show());
         Call("Garage", "OnRight");
         Wait(0.5f);
         string page = Show();
